@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CollectibleFreezeGas : CollectableBase {
+
+    
+    protected override void OnCollected()
+    {        
+        // Adds one charge. The player object must have a PlayerRelated component.
+        player.GetComponent<PlayerRelated>().FreezeGasCount ++;
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CollectibleNoiseMaker : CollectableBase
+{
+    protected override void OnCollected()
+    {
+        // Adds one charge. The player object must have a PlayerRelated component.
+        player.GetComponent<PlayerRelated>().NoiseMakerCount++;
+    }
+}

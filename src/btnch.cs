@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Holding this button for more than 8 seconds while the game is started calls onWin.
+/// </summary>
+public class btnch : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+{
+    private SceneManagerScript sc;
+    private float _timetoal;
+    private bool ispressed;    
+	// Use this for initialization
+	void Start () {
+        sc = GameObject.Find("SceneManager").GetComponent<SceneManagerScript>();
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        _timetoal += Time.deltaTime;
+        if (ispressed)
+        {            
+            // Only a continuous hold counts, because release zeroes the timer every frame. A hold
+            // that begins before the game starts wins on the first started frame.
+            if (_timetoal > 8.0f)
+            {
+                if (sc.GameStarted)
+                {
+                    sc.onWin();
+                    _timetoal = 0;
+                }
+            }
+        }
+        else {
+            _timetoal = 0;
+        }
+	}
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        ispressed = true;
+    }
+
+    public void OnPointerUp(PointerEventData eventData)
+    {                
+        ispressed = false;
+    }
+
+}
