@@ -46,6 +46,10 @@ public class CameraTouchMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (sc.GameStarted && !sc.paused)
+        {
+            HandleTouchMovement();
+        }
     }
 
     void HandleTouchMovement()

@@ -59,7 +59,7 @@ public class ZombieSightObject : MonoBehaviour {
             }
         }
 
-        for (int i = 1; i < viewPoints.Count- 2; i++)
+        for (int i = 1; i < viewPoints.Count- 1; i++)
         {
             // Fan triangles around the apex at index 0, each joining two neighbouring ray ends.
             triangles.Add(0);

@@ -1,0 +1,70 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The engine stand-in is one world, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts scenes through the example's scene code, the way the engine does, and runs frames.
+/// </summary>
+public static class World
+{
+    public const float Step = 0.02f;
+
+    /// <summary>
+    /// Loads a scene from cleared input, and PlayerPrefs unless kept; its scripts have woken and started.
+    /// </summary>
+    public static void Load(int buildIndex, bool keepPrefs = false)
+    {
+        Scenes.Register();
+        if (!keepPrefs)
+        {
+            PlayerPrefs.DeleteAll();
+        }
+        Input.Reset();
+        Time.timeScale = 1;
+        SceneManager.LoadScene(buildIndex);
+        Engine.Frame(Step);
+        Engine.Frame(Step);
+    }
+
+    /// <summary>
+    /// Loads a level and plays its intro to the end with a tap, so the game has started.
+    /// </summary>
+    public static SceneManagerScript StartLevel(int buildIndex = 3)
+    {
+        Load(buildIndex);
+        var scene = Get<SceneManagerScript>("SceneManager");
+        Input.SetMouseButton(0, true);
+        Until(() => scene.GameStarted, 20);
+        Input.SetMouseButton(0, false);
+        return scene;
+    }
+
+    public static void Run(float seconds)
+    {
+        for (float t = 0; t < seconds; t += Step)
+        {
+            Engine.Frame(Step);
+        }
+    }
+
+    /// <summary>
+    /// Runs frames until the condition holds, failing after the given seconds.
+    /// </summary>
+    public static void Until(Func<bool> condition, float seconds)
+    {
+        for (float t = 0; !condition(); t += Step)
+        {
+            Assert.True(t < seconds, "timed out");
+            Engine.Frame(Step);
+        }
+    }
+
+    public static T Get<T>(string objectName)
+    {
+        return GameObject.Find(objectName).GetComponent<T>();
+    }
+}
