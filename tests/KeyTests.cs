@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+public class KeyTests
+{
+    [Fact]
+    public void J8_KeysOpenTheCageAndTheGateAndAGhostTakesTheZombiesKey()
+    {
+        var scene = World.StartLevel(4);
+        var related = scene.player.GetComponent<PlayerRelated>();
+        var ui = World.Get<UI>("UI");
+        DiamondTests.Place("KeyRed");
+        Assert.Equal(1, related.KeyRedCount);
+        Assert.Equal("1", related.txtKeysRed.text);
+        DiamondTests.Place("DiamondCage");
+        Assert.True(World.Get<DiamondCage>("DiamondCage").GetComponentInChildren<SpriteRenderer>().enabled);
+        ui.ButtonKeys();
+        World.Run(1.5f);
+        Assert.Equal(0, related.KeyRedCount);
+        Assert.Equal(1, scene.collectedDiamons);
+
+        DiamondTests.Place("KeyBlue");
+        DiamondTests.Place("Gate");
+        ui.ButtonKeys();
+        Assert.True(World.Get<gate>("Gate").isOpen);
+        Assert.True(World.Get<Animator>("gatedoor2").GetBool("doorOpen"));
+        Assert.Equal(0, related.KeyBlueCount);
+
+        DiamondTests.Place("CollectibleGhost");
+        ui.ButtonGhost();
+        DiamondTests.Place("Zombie01");
+        Assert.Equal(1, related.KeyGreenCount);
+    }
+
+    [Fact]
+    public void J8_AGateClosesFiveSecondsAfterNobodyHoldsItThenStopsAPathingPlayer()
+    {
+        var scene = World.StartLevel(4);
+        var gate = World.Get<gate>("Gate");
+        var zombie = World.Get<ZombieScript>("Zombie01");
+        zombie.transform.position = gate.transform.position;
+        World.Run(0.1f);
+        Assert.True(gate.isOpen);
+        zombie.AddDamage(100);
+        World.Run(4.5f);
+        Assert.True(gate.isOpen);
+        Assert.Equal(KeyType.green, GameObject.Find("Keys").GetComponentInChildren<Key>().type);
+        World.Run(0.6f);
+        Assert.False(gate.isOpen);
+
+        Player player = scene.player;
+        player.transform.position = new Vector3(0, 0, -24);
+        var tap = new PointerEventData { position = Camera.main.WorldToScreenPoint(new Vector3(0, 0, -40)) };
+        World.Get<PlatformMarkerScript>("Plane").OnPointerDown(tap);
+        World.Run(0.1f);
+        World.Get<UI>("UI").ButtonWalk();
+        World.Run(4);
+        Assert.Equal(-27.2f, player.transform.position.z, 0.1f);
+        Assert.True(player.nav_agent.isStopped);
+    }
+}
