@@ -298,7 +298,7 @@ public static class Scenes
             .Transition(0, "ChasePlayer", "Roaming", "PlayerIsDead").Transition(0, "AttackPlayer", "Investigate", "FailedAttack")
             .Transition(0, "AttackPlayer", "Roaming", "PlayerIsDead").Transition(0, "Investigate", "Roaming", "InvestigationFailed");
         New("ZombieModel", go.transform).AddComponent<SkinnedMeshRenderer>().sharedMaterials = new[] { new Material() };
-        New("Armature", go.transform);
+        New("Hips", New("Armature", go.transform).transform).AddComponent<Rigidbody>();
         New("KeyPosition", go.transform).transform.localPosition = new Vector3(0, 1.5f, 0);
         GameObject hand = New("hand.R", go.transform);
         New("spark", hand.transform).AddComponent<ParticleSystem>();
@@ -408,6 +408,7 @@ public static class Scenes
         outside.wall2 = New("Wall2", outside.transform);
         outside.wall3 = New("Wall3", outside.transform);
         outside.wall4 = New("Wall4", outside.transform);
+        outside.wall1.transform.rotation = outside.wall3.transform.rotation = Quaternion.Euler(0, 90, 0);
         foreach (Transform wall in outside.transform)
         {
             wall.gameObject.AddComponent<BoxCollider>();
@@ -448,7 +449,7 @@ public static class Scenes
         mine.AddComponent<LandMineMineReaction>().raycastMask = BlastMask;
         mine.AddComponent<LandMineBarrelReaction>();
         mine.AddComponent<AudioSource>();
-        Box(mine, 1, 0.5f, 1, true);
+        Box(mine, 1, 0.1f, 1, true);
         return mine;
     }
 
