@@ -1,0 +1,34 @@
+using UnityEngine;
+using Xunit;
+
+public class SprayerTests
+{
+    [Fact]
+    public void J17_GasFreezesWhileItsFrontCoversThePlayerThenTheFlameKills()
+    {
+        var scene = World.StartLevel(4);
+        var gas = World.Get<FreezeGasSprayer>("FreezeGasSprayer");
+        var flame = World.Get<FlameSprayer>("FlameSprayer");
+        Player player = scene.player;
+        System.Func<bool> frozen = () => player.animator.GetCurrentAnimatorStateInfo(0).IsName("Frozen");
+        player.transform.position = new Vector3(-30, 0, -18);
+        World.Until(() => gas.IsSpraying, 2);
+        World.Run(0.3f);
+        Assert.False(frozen());
+        World.Run(0.2f);
+        Assert.True(frozen());
+
+        World.Until(() => flame.IsSpraying, 2);
+        Assert.False(gas.IsSpraying);
+        World.Run(0.3f);
+        Assert.True(frozen());
+        World.Run(0.2f);
+        Assert.False(frozen());
+
+        player.transform.position = new Vector3(-20, 0, -11);
+        World.Run(0.3f);
+        Assert.True(player.isAlive);
+        World.Run(0.4f);
+        Assert.False(player.isAlive);
+    }
+}
