@@ -9,6 +9,7 @@ public class WalkTests
     public void J5_TapOnTheGroundThenWalkTakesThePlayerThere()
     {
         Scenes.Register();
+        PlayerPrefs.DeleteAll();
         Input.Reset();
         SceneManager.LoadScene(4);
         Engine.Frame(World.Step);
