@@ -5,12 +5,6 @@ using Xunit;
 public class DiamondTests
 {
     // As walking there would.
-    public static void Place(string name)
-    {
-        World.Get<Player>("player").transform.position = GameObject.Find(name).transform.position;
-        World.Run(0.1f);
-    }
-
     [Fact]
     public void J7_TheTenthDiamondWinsTheLevel()
     {
@@ -32,8 +26,8 @@ public class DiamondTests
         Assert.Equal("9", scene.txtDiamonds.text);
         Assert.Equal(0, won);
 
-        Place("KeyRed");
-        Place("DiamondCage");
+        World.Place("KeyRed");
+        World.Place("DiamondCage");
         World.Get<UI>("UI").ButtonKeys();
         World.Run(1.5f);
         Assert.Equal(10, collected);

@@ -11,7 +11,7 @@ public class GhostTests
         var related = player.GetComponent<PlayerRelated>();
         var ghost = player.GetComponent<GhostSwitcher>();
         var body = player.GetComponentInChildren<SkinnedMeshRenderer>();
-        DiamondTests.Place("CollectibleGhost");
+        World.Place("CollectibleGhost");
         World.Get<UI>("UI").ButtonGhost();
         World.Run(0.1f);
         Assert.True(player.isGhost);

@@ -10,26 +10,26 @@ public class KeyTests
         var scene = World.StartLevel(4);
         var related = scene.player.GetComponent<PlayerRelated>();
         var ui = World.Get<UI>("UI");
-        DiamondTests.Place("KeyRed");
+        World.Place("KeyRed");
         Assert.Equal(1, related.KeyRedCount);
         Assert.Equal("1", related.txtKeysRed.text);
-        DiamondTests.Place("DiamondCage");
+        World.Place("DiamondCage");
         Assert.True(World.Get<DiamondCage>("DiamondCage").GetComponentInChildren<SpriteRenderer>().enabled);
         ui.ButtonKeys();
         World.Run(1.5f);
         Assert.Equal(0, related.KeyRedCount);
         Assert.Equal(1, scene.collectedDiamons);
 
-        DiamondTests.Place("KeyBlue");
-        DiamondTests.Place("Gate");
+        World.Place("KeyBlue");
+        World.Place("Gate");
         ui.ButtonKeys();
         Assert.True(World.Get<gate>("Gate").isOpen);
         Assert.True(World.Get<Animator>("gatedoor2").GetBool("doorOpen"));
         Assert.Equal(0, related.KeyBlueCount);
 
-        DiamondTests.Place("CollectibleGhost");
+        World.Place("CollectibleGhost");
         ui.ButtonGhost();
-        DiamondTests.Place("Zombie01");
+        World.Place("Zombie01");
         Assert.Equal(1, related.KeyGreenCount);
     }
 

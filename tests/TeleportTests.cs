@@ -11,7 +11,7 @@ public class TeleportTests
         var related = player.GetComponent<PlayerRelated>();
         var ui = World.Get<UI>("UI");
         var pair = World.Get<Teleports>("ParentTeleports");
-        DiamondTests.Place("CollectibleTeleport");
+        World.Place("CollectibleTeleport");
         ui.ButtonTeleporter();
         World.Run(0.5f);
         Assert.Equal(1, pair.transform.childCount);

@@ -63,6 +63,15 @@ public static class World
         }
     }
 
+    /// <summary>
+    /// Puts the player on the named object and lets the triggers act.
+    /// </summary>
+    public static void Place(string objectName)
+    {
+        Get<Player>("player").transform.position = GameObject.Find(objectName).transform.position;
+        Run(0.1f);
+    }
+
     public static T Get<T>(string objectName)
     {
         return GameObject.Find(objectName).GetComponent<T>();

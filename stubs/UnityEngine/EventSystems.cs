@@ -1,6 +1,5 @@
 // Part of the plain stand-in for the Unity engine: pointer events and the physics raycaster.
 // There is no pointer device: the host builds the events and calls the handlers.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -49,9 +48,8 @@ namespace UnityEngine.EventSystems
             if (cam == null)
                 return;
             Ray ray = cam.ScreenPointToRay(eventData.position);
-            RaycastHit[] hits = Physics.RaycastAll(ray, cam.farClipPlane, eventMask);
-            Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
-            foreach (RaycastHit hit in hits)
+            // Physics.RaycastAll already gives the hits nearest first.
+            foreach (RaycastHit hit in Physics.RaycastAll(ray, cam.farClipPlane, eventMask))
             {
                 resultAppendList.Add(new RaycastResult
                 {
