@@ -86,7 +86,9 @@ public static class Scenes
         manager.AddComponent<EventsRegistry>();
         manager.AddComponent<adsdemo>();
         var rewards = manager.AddComponent<RewardVideoManager>();
-        manager.AddComponent<AudioSource>();
+        var theme = manager.AddComponent<AudioSource>();
+        theme.clip = new AudioClip();
+        theme.loop = theme.playOnAwake = true;
         manager.AddComponent<AudioPlayer>();
         scene.Level = name;
         scene.TipText = tip;
@@ -171,7 +173,7 @@ public static class Scenes
         var gate = New("Gate", null, 0, -30).AddComponent<gate>();
         gate.KeyType = KeyType.blue;
         gate.gameObject.AddComponent<AudioSource>();
-        Box(gate.gameObject, 6, 3, 2, true);
+        Box(gate.gameObject, 6, 3, 5, true);
         New("gatedoor1", gate.transform, -1.5f).AddComponent<Animator>();
         New("gatedoor2", gate.transform, 1.5f).AddComponent<Animator>();
         Box(New("CloseWatcher", gate.transform).AddComponent<gateCloseWatcher>().gameObject, 6, 3, 3, true);
@@ -221,6 +223,9 @@ public static class Scenes
         GameObject rig = New("metarig", go.transform);
         GameObject hand = New("hand.R", rig.transform);
         hand.transform.localPosition = new Vector3(0.4f, 1.2f, 0.3f);
+        GameObject spine = New("spine", rig.transform);
+        spine.AddComponent<Rigidbody>();
+        Box(spine, 0.5f, 1.5f, 0.5f, false);
         New("Body", go.transform).AddComponent<SkinnedMeshRenderer>().sharedMaterials = new[] { new Material() };
         var player = go.AddComponent<Player>();
         player.rightHandBone = hand;
@@ -250,7 +255,7 @@ public static class Scenes
         go.AddComponent<NavMeshAgent>();
         go.AddComponent<Animator>().runtimeAnimatorController = new AnimatorController()
             .State(0, "Idle").State(0, "walk", 1.5f, null, typeof(PlayerWalk)).State(0, "Frozen", 0, null, typeof(playerFrozenStateMB))
-            .Transition(0, null, "Idle", "halt").Transition(0, null, "Frozen", "freeze").Transition(0, null, "Idle", "unfreeze")
+            .Transition(0, null, "Idle", "halt").Transition(0, null, "Frozen", "freeze").Transition(0, null, "walk", "unfreeze")
             .Transition(0, "Idle", "walk", "move");
         go.AddComponent<AudioSource>();
         go.AddComponent<LineRenderer>().sharedMaterial = new Material();
@@ -470,7 +475,8 @@ public static class Scenes
         GameObject go = Engine.Template(name);
         go.layer = GadgetLayer;
         go.AddComponent<AudioSource>();
-        Box(go, 1, 2, 1, true);
+        // Centred on the pivot, so the trigger stays on the end's spot once Player tips it over.
+        Box(go, 1, 1, 1, true).center = Vector3.zero;
         go.AddComponent<TeleportPoint>();
         return go;
     }
@@ -489,7 +495,7 @@ public static class Scenes
     static GameObject Fireworks()
     {
         GameObject go = Engine.Template("Fireworks");
-        go.AddComponent<ParticleSystem>();
+        go.AddComponent<ParticleSystem>().playOnAwake = true;
         go.AddComponent<CFX_AutoDestructShuriken>();
         return go;
     }

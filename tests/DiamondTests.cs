@@ -38,11 +38,12 @@ public class DiamondTests
         Assert.Equal("You Win!", scene.txtWin.text);
         Assert.True(scene.btnNextLevel.gameObject.activeSelf && scene.btnMenu.gameObject.activeSelf);
         Assert.Equal(4, PlayerPrefs.GetInt("TopLevelPlayed", -1));
-        Assert.Single(Object.FindObjectsOfType<CFX_AutoDestructShuriken>());
+        var fireworks = Assert.Single(Object.FindObjectsOfType<CFX_AutoDestructShuriken>());
 
         player.transform.position = new Vector3(-40, 0, -30);
         World.Run(2);
         Assert.False(GameObject.Find("Launcher").GetComponentInChildren<ParticleSystem>().isPlaying);
+        Assert.True(fireworks != null);
         player.transform.position = new Vector3(-20, 0, -15);
         World.Run(7.5f);
         Assert.Equal(100, player.Health);

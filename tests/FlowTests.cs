@@ -47,6 +47,7 @@ public class FlowTests
         Assert.False(scene.TxtTip.gameObject.activeSelf);
         AssertCentred(scene.player.transform.position);
         Assert.True(scene.GetComponent<adsdemo>().hasInterstitial());
+        Assert.True(scene.GetComponent<AudioSource>().isPlaying);
     }
 
     [Fact]
@@ -84,6 +85,7 @@ public class FlowTests
         scene.player.transform.position = new Vector3(-20, 0, -17);
         World.Until(() => !scene.player.isAlive, 8);
         Assert.True(died && scene.player.Health == 0 && !scene.player.animator.enabled);
+        Assert.False(scene.player.GetComponentInChildren<Rigidbody>().isKinematic);
         World.Run(0.6f);
         Assert.True(scene.txtLose.enabled && scene.txtLose.text == "You Lose!");
         Assert.True(scene.btnRestart.gameObject.activeSelf && scene.btnMenu.gameObject.activeSelf);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 public class KeyTests
@@ -21,7 +20,11 @@ public class KeyTests
         Assert.Equal(1, scene.collectedDiamons);
 
         World.Place("KeyBlue");
-        World.Place("Gate");
+        scene.player.transform.position = new Vector3(0, 0, -24);
+        World.Tap(new Vector3(0, 0, -40));
+        ui.ButtonWalk();
+        World.Until(() => scene.player.nav_agent.isStopped, 4);
+        Assert.True(World.Get<gate>("Gate").GetComponentInChildren<SpriteRenderer>().enabled);
         ui.ButtonKeys();
         Assert.True(World.Get<gate>("Gate").isOpen);
         Assert.True(World.Get<Animator>("gatedoor2").GetBool("doorOpen"));
@@ -51,9 +54,7 @@ public class KeyTests
 
         Player player = scene.player;
         player.transform.position = new Vector3(0, 0, -24);
-        var tap = new PointerEventData { position = Camera.main.WorldToScreenPoint(new Vector3(0, 0, -40)) };
-        World.Get<PlatformMarkerScript>("Plane").OnPointerDown(tap);
-        World.Run(0.1f);
+        World.Tap(new Vector3(0, 0, -40));
         World.Get<UI>("UI").ButtonWalk();
         World.Run(4);
         Assert.Equal(-27.2f, player.transform.position.z, 0.1f);

@@ -18,6 +18,12 @@ public class LaserTests
         World.Until(() => laser.on, 5);
         World.Until(() => z.isChasing(), 0.1f);
         Assert.True(Vector3.Distance(new Vector3(-20.5f, 1, 10), z.playerTrackedPosition) < 0.01f);
+
+        // Sent to the beam's hit point, 1 above the ground, the zombie arrives on the ground below it.
+        scene.player.transform.position = new Vector3(0, 0, -40);
+        z.transform.position = new Vector3(-16.5f, 0, 10);
+        World.Until(() => new Vector2(z.transform.position.x + 20.5f, z.transform.position.z - 10).magnitude < 0.01f, 4);
+        Assert.Equal(0f, z.transform.position.y);
     }
 
     [Fact]

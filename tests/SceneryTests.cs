@@ -21,7 +21,6 @@ public class SceneryTests
         World.Get<MeshRenderer>("HiddenMesh").enabled = true;
         World.Get<HealthIndicator>("HealthBar").setHealth(60);
         var fireworks = Object.Instantiate(scene.FireWorkPrefab);
-        fireworks.GetComponent<ParticleSystem>().Play();
         var light = World.Get<Light>("Torch");
         float volume = World.Get<AudioSource>("SceneManager").volume;
         int flickers = 0;

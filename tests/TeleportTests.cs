@@ -18,10 +18,12 @@ public class TeleportTests
         Assert.Equal(0, related.TeleportPointCount);
         Assert.Equal(0.5f, pair.TeleportTimerImage.fillAmount);
 
-        player.transform.position = new Vector3(0, 0, -10);
+        player.transform.position = new Vector3(12, 0, -2);
+        player.transform.rotation = Quaternion.Euler(0, 180, 0);
         ui.ButtonTeleporter();
         World.Run(0.5f);
         Assert.Equal(2, pair.transform.childCount);
+        Assert.Equal(new Vector3(12, 0, -2), player.transform.position);
         Assert.True(pair.TeleportTimerImage.fillAmount > 0.95f);
 
         Vector3 far = pair.transform.GetChild(1).position;

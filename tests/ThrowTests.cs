@@ -1,15 +1,8 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 public class ThrowTests
 {
-    static void Tap(Vector3 ground)
-    {
-        World.Get<PlatformMarkerScript>("Plane").OnPointerDown(new PointerEventData { position = Camera.main.WorldToScreenPoint(ground) });
-        World.Run(0.1f);
-    }
-
     static string State(string zombie)
     {
         var fsm = World.Get<ZombieScript>(zombie).fsm;
@@ -27,7 +20,7 @@ public class ThrowTests
         var related = MineTests.PickUp(scene, "CollectibleNoiseMaker");
         Vector3 target = new Vector3(10, 0, 14);
         World.Run(3);
-        Tap(target);
+        World.Tap(target);
         World.Get<UI>("UI").ButtonNoiseMaker();
         Assert.Equal(0, related.NoiseMakerCount);
         World.Run(0.4f);
@@ -61,7 +54,7 @@ public class ThrowTests
         var skin = zombie.transform.Find("ZombieModel").GetComponent<SkinnedMeshRenderer>();
         Color color = skin.materials[0].color;
         zombie.transform.position = new Vector3(0, 0, 12);
-        Tap(new Vector3(0, 0, 10));
+        World.Tap(new Vector3(0, 0, 10));
         World.Get<UI>("UI").ButtonFreezeGas();
         Assert.Equal(0, related.FreezeGasCount);
         World.Until(() => zombie.isFrozen, 4);

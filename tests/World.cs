@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -69,6 +70,15 @@ public static class World
     public static void Place(string objectName)
     {
         Get<Player>("player").transform.position = GameObject.Find(objectName).transform.position;
+        Run(0.1f);
+    }
+
+    /// <summary>
+    /// Taps the ground at the point and lets the marker show.
+    /// </summary>
+    public static void Tap(Vector3 ground)
+    {
+        Get<PlatformMarkerScript>("Plane").OnPointerDown(new PointerEventData { position = Camera.main.WorldToScreenPoint(ground) });
         Run(0.1f);
     }
 

@@ -58,9 +58,10 @@ namespace UnityEngine.AI
             }
         }
 
+        // The ground is flat: the agent keeps its height and arrives above the destination's x and z.
         public bool SetDestination(Vector3 target)
         {
-            this.target = target;
+            this.target = new Vector3(target.x, transform.position.y, target.z);
             return true;
         }
 

@@ -12,6 +12,8 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
+        // An enabled source with a clip plays when its object wakes (is loaded, instantiated or activated).
+        public bool playOnAwake;
         float vol = 1f;
         bool playing;
 

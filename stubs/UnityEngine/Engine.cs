@@ -197,6 +197,14 @@ namespace UnityEngine
                         Enable(m);
                     }
                 }
+                else if (c is ParticleSystem ps && ps.playOnAwake)
+                {
+                    ps.Play();
+                }
+                else if (c is AudioSource source && source.playOnAwake && source.enabled && source.clip != null)
+                {
+                    source.Play();
+                }
             }
             foreach (Transform child in go.transform)
             {

@@ -6,6 +6,8 @@ namespace UnityEngine
     {
         // For the host: how long a system stays alive after Play, in seconds of Time.time.
         public float duration = 5f;
+        // Plays when its object wakes (is loaded, instantiated or activated).
+        public bool playOnAwake;
         bool playing;
         float startTime;
 
