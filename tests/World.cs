@@ -16,16 +16,20 @@ public static class World
 
     /// <summary>
     /// Loads a scene from cleared input, and PlayerPrefs unless kept; its scripts have woken and started.
+    /// The scene left before runs its last frame out first (an empty one is loaded), so it writes no
+    /// PlayerPrefs after they are cleared.
     /// </summary>
     public static void Load(int buildIndex, bool keepPrefs = false)
     {
         Scenes.Register();
+        Input.Reset();
+        Time.timeScale = 1;
+        SceneManager.LoadScene(1);
+        Engine.Frame(Step);
         if (!keepPrefs)
         {
             PlayerPrefs.DeleteAll();
         }
-        Input.Reset();
-        Time.timeScale = 1;
         SceneManager.LoadScene(buildIndex);
         Engine.Frame(Step);
         Engine.Frame(Step);
