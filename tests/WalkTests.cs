@@ -20,8 +20,7 @@ public class WalkTests
 
         var scene = World.Get<SceneManagerScript>("SceneManager");
         Vector3 target = new Vector3(-6, 0, 4);
-        World.Get<PlatformMarkerScript>("Plane").OnPointerDown(new PointerEventData { position = Camera.main.WorldToScreenPoint(target) });
-        World.Run(0.1f);
+        World.Tap(target);
         Assert.True(scene.Marker.activeSelf && Vector3.Distance(target, scene.MarkerPosition.Value) < 0.01f);
 
         var ui = World.Get<UI>("UI");

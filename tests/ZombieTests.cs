@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 public class ZombieTests
@@ -57,9 +56,7 @@ public class ZombieTests
         World.Run(0.2f);
         Assert.True(In(z, "Roaming"));
 
-        var tap = new PointerEventData { position = Camera.main.WorldToScreenPoint(new Vector3(-6, 0, 4)) };
-        World.Get<PlatformMarkerScript>("Plane").OnPointerDown(tap);
-        World.Run(0.1f);
+        World.Tap(new Vector3(-6, 0, 4));
         World.Get<UI>("UI").ButtonWalk();
         player.transform.position = new Vector3(30, 0, 23);
         World.Run(0.3f);
