@@ -160,7 +160,11 @@ public static class Scenes
         Box(cage.gameObject, 4, 3, 4, true);
         New("Obstacle", cage.transform).AddComponent<NavMeshObstacle>();
         New("Door", cage.transform).AddComponent<Animator>();
-        New("KeyIcon", cage.transform).AddComponent<SpriteRenderer>();
+        if (shooter)
+        {
+            // The first level's cage has no key icon, which the cage allows.
+            New("KeyIcon", cage.transform).AddComponent<SpriteRenderer>();
+        }
 
         Pickup<Key>("KeyRed", -10, 0).type = KeyType.red;
         Pickup<Key>("KeyBlue", -10, 4).type = KeyType.blue;
@@ -423,7 +427,6 @@ public static class Scenes
         cageWall.AddComponent<MeshRenderer>();
         cageWall.AddComponent<CageWall>().Xsize = 6;
         GameObject generated = New("GeneratedWall", null, 0, 60);
-        generated.AddComponent<MeshFilter>().sharedMesh = new Mesh();
         generated.AddComponent<GeneratedWall>();
         GameObject tiled = New("TiledWall", null, -60, 0);
         tiled.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material(), new Material(), new Material(), new Material() };

@@ -33,7 +33,7 @@ public class DiamondCage : MonoBehaviour {
 		// overlapping bounds, all checked again at the moment of the key press.
 		if (this.waitForConfirmation && !this.opened && this.playerRelated.HasKey(this.KeyType) && this.player.isAlive && this.playerRelated.GetKey(this.KeyType) && this.c.bounds.Intersects(this.player.GetComponent<Collider>().bounds)) {
 			// Clears the prompt and the flag together; opened stops any further prompts.
-			this.imkey.enabled = (this.waitForConfirmation = false);
+			this.SetConfirmation(false);
 			this.opened = true;
 			base.StartCoroutine(this.Open());
 		}
@@ -41,13 +41,13 @@ public class DiamondCage : MonoBehaviour {
 
 	private void OnTriggerEnter(Collider other) {
 		if (!this.opened && other.gameObject.name == "player" && this.player.isAlive && this.playerRelated.HasKey(this.KeyType)) {
-			this.imkey.enabled = (this.waitForConfirmation = true);
+			this.SetConfirmation(true);
 		}
 	}
 
 	private void OnTriggerExit(Collider other) {
 		if (other.gameObject.name == "player") {
-			this.imkey.enabled = (this.waitForConfirmation = false);
+			this.SetConfirmation(false);
 		}
 	}
 
@@ -58,10 +58,18 @@ public class DiamondCage : MonoBehaviour {
 	private void OnTriggerStay(Collider other) {
 		if (other.gameObject.name == "player") {
 			if (!this.opened && this.player.isAlive && this.playerRelated.HasKey(this.KeyType)) {
-				this.imkey.enabled = (this.waitForConfirmation = true);
+				this.SetConfirmation(true);
 			} else {
-				this.imkey.enabled = (this.waitForConfirmation = false);
+				this.SetConfirmation(false);
 			}
+		}
+	}
+
+	// The key icon is optional, so a cage without one still keeps its prompt state.
+	private void SetConfirmation(bool b) {
+		this.waitForConfirmation = b;
+		if (this.imkey != null) {
+			this.imkey.enabled = b;
 		}
 	}
 

@@ -56,6 +56,15 @@ public class ExplBarrelPlayerReaction : MonoBehaviour
         }
     }
 
+    // Subscribes again when re-enabled; the first subscription is in Start.
+    protected void OnEnable()
+    {
+        if (eventsRegistry != null)
+        {
+            eventsRegistry.BarrelExplodedEvent += eventsRegistry_BarrelExplodedEvent;
+        }
+    }
+
     void Update()
     {
 

@@ -17,6 +17,8 @@ public class GeneratedWall : MonoBehaviour {
 		// sharedMesh is the mesh asset itself, so edits reach every filter that uses it, also in
 		// edit mode.
 		_mesh = GetComponent<MeshFilter>().sharedMesh;
+		// A filter with no mesh yet, as one added by RequireComponent, gets a new one to build on.
+		if (_mesh == null) GetComponent<MeshFilter>().sharedMesh = _mesh = new Mesh();
 	}
 
 	// Use this for initialization

@@ -60,6 +60,15 @@ public class LandMinePlayerReaction : MonoBehaviour
         }
     }
 
+    // Subscribes again when re-enabled; the first subscription is in Start.
+    protected void OnEnable()
+    {
+        if (eventsRegistry != null)
+        {
+            eventsRegistry.MineExplodedEvent += eventsRegistry_MineExplodedEvent;
+        }
+    }
+
     void Update()
     {
 

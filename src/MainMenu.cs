@@ -105,6 +105,7 @@ public class MainMenu : MonoBehaviour
         screenImage.Apply();
         //Convert to png
         byte[] imageBytes = screenImage.EncodeToPNG();
+        Destroy(screenImage);
 
         //Save image to file
         System.IO.Directory.CreateDirectory(Application.persistentDataPath + "/GameOverScreenShot");

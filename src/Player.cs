@@ -96,6 +96,7 @@ public class Player : MonoBehaviour
         if(!isAlive)
         {
             isAlive=true;
+            Health = 100.0f;
             RagDoll(false);
         }
     }
@@ -169,6 +170,15 @@ public class Player : MonoBehaviour
         if(eventsRegistry != null)
         {
             eventsRegistry.PlayerWonEvent -= eventsRegistry_PlayerWonEvent;
+        }
+    }
+
+    // Subscribes again when re-enabled; the first subscription is in Start.
+    void OnEnable()
+    {
+        if(eventsRegistry != null)
+        {
+            eventsRegistry.PlayerWonEvent += eventsRegistry_PlayerWonEvent;
         }
     }
 
@@ -551,8 +561,7 @@ public class Player : MonoBehaviour
 
 
     /// <summary>
-    /// Freezing does nothing for a ghost, a dead player, or one already frozen. Any ignored freeze
-    /// request falls through to the unfreeze branch.
+    /// Freezing does nothing for a ghost, a dead player, or one already frozen.
     /// </summary>
     internal void FreezeMode(bool b)
     {
@@ -574,7 +583,7 @@ public class Player : MonoBehaviour
             Reset_FreezeModeCoroutine = StartCoroutine(Reset_FreezeMode_trigger());
             
         }
-        else
+        else if (!b)
         {
             if (nav_agent.hasPath)
             {

@@ -25,8 +25,9 @@ public class PortedKey : MonoBehaviour
     {
         transform.Rotate(new Vector3(0, 100, 0) * Time.deltaTime);
         transform.position = keyPosition.position;
-        // The flag keeps the swap to one run, since Destroy only takes effect at frame end.
-        if (!zombie.isAlive && !isTurnIntoKey)
+        // The flag keeps the swap to one run, since Destroy only takes effect at frame end; a key
+        // already collected is not dropped again.
+        if (!zombie.isAlive && !isTurnIntoKey && !collected)
         {
             isTurnIntoKey = true;
             TurnIntoKey();

@@ -87,7 +87,7 @@ public class SceneManagerScript : MonoBehaviour {
     public void CollectDiamond()
     {
         // The guard stops the count from passing TotalDiamonds, so extra collect calls do not
-        // raise events or animate.
+        // raise events, animate or win again.
         if (collectedDiamons < TotalDiamonds)
         {
             collectedDiamons = collectedDiamons + 1;
@@ -96,12 +96,11 @@ public class SceneManagerScript : MonoBehaviour {
             eventsRegistry.RaiseEveny_DiamondCollectedEvent(this, new CustomEventHandlerParam(collectedDiamons));
 
             UpdatetxtDiamonds();
-        }
-        // Checked outside the increment branch, so any further call after reaching the total fires
-        // onWin again.
-        if (collectedDiamons == TotalDiamonds)
-        {
-            onWin();
+            // Checked inside the increment branch, so only the call that reaches the total wins.
+            if (collectedDiamons == TotalDiamonds)
+            {
+                onWin();
+            }
         }
     }
 

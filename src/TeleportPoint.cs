@@ -86,6 +86,12 @@ public class TeleportPoint : MonoBehaviour {
         teleporting = false;
     }
 
+    // A pair destroyed during a teleport stops the coroutine, so the player is released here.
+    private void OnDisable()
+    {
+        if (teleporting) player.teleporting = false;
+    }
+
     private void OnTriggerExit(Collider other)
     {
         // The arrival point becomes usable again only after the player leaves its trigger.

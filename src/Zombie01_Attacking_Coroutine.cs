@@ -50,6 +50,7 @@ public class Zombie01_Attacking_Coroutine : Zombie_Attacking_Coroutine
     {
         print(string.Empty);
         z_Script.SetActiveCouroutineScript(this);
+        AttackComplete = false;
 
         // This yield only delays by one frame; a ghost player is still frozen and attacked below.
         if (player.isGhost)

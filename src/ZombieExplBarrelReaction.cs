@@ -74,14 +74,22 @@ public class ZombieExplBarrelReaction : MonoBehaviour
 
 
     /// <summary>
-    /// Unsubscribing here stops the registry from calling into a disabled zombie. It is not
-    /// subscribed again if the zombie is enabled again.
+    /// Unsubscribing here stops the registry from calling into a disabled zombie. OnEnable
+    /// subscribes again if the zombie is enabled again.
     /// </summary>
     protected void OnDisable()
     {
         if (eventsRegistry != null)
         {
             eventsRegistry.BarrelExplodedEvent -= eventsRegistry_BarrelExplodedEvent;
+        }
+    }
+
+    protected void OnEnable()
+    {
+        if (eventsRegistry != null)
+        {
+            eventsRegistry.BarrelExplodedEvent += eventsRegistry_BarrelExplodedEvent;
         }
     }
 

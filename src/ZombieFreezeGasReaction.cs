@@ -27,6 +27,23 @@ public class ZombieFreezeGasReaction : MonoBehaviour {
         }
     }
 	
+    // A disabled zombie leaves the registry, and joins it again when re-enabled.
+    void OnDisable()
+    {
+        if (eventsRegistry != null)
+        {
+            eventsRegistry.FreezeGasEvent -= new EventHandlerCustom(eventsRegistry_FreezeGasEvent);
+        }
+    }
+
+    void OnEnable()
+    {
+        if (eventsRegistry != null)
+        {
+            eventsRegistry.FreezeGasEvent += new EventHandlerCustom(eventsRegistry_FreezeGasEvent);
+        }
+    }
+
 	// Update is called once per frame
 	void Update () {
 	

@@ -53,6 +53,15 @@ public class ZombieLandMineReaction : MonoBehaviour {
         }
     }
 
+    // Subscribes again when re-enabled; the first subscription is in Start.
+    protected void OnEnable()
+    {
+        if (eventsRegistry != null)
+        {
+            eventsRegistry.MineExplodedEvent += new EventHandlerCustom(eventsRegistry_MineExplodedEvent);
+        }
+    }
+
     void Update()
     {
 	

@@ -287,6 +287,7 @@ public class ZombieScript : MonoBehaviour, IZombieSightObjectParent {
     /// </summary>
     void UpdateTracking()
     {
+        if (player == null) return;
         if (trackTimerVariable < player_trackingTime && !player.isGhost)
         {
             trackTimerVariable += Time.deltaTime;
@@ -317,6 +318,12 @@ public class ZombieScript : MonoBehaviour, IZombieSightObjectParent {
     {
         nav_agent = GetComponent<UnityEngine.AI.NavMeshAgent>();
         animator = GetComponent<Animator>();
+        // Re-enabled: the handlers OnDisable removed are added again (the first time, Start adds them).
+        if (eventsRegistry != null)
+        {
+            eventsRegistry.PlayerWonEvent += new EventHandlerCustom(eventsRegistry_PlayerWonEvent);
+            eventsRegistry.PlayerTeleportedEvent += new EventHandlerCustom(eventsRegistry_PlayerTeleportedEvent);
+        }
         // Index 1 is taken as the FSM animator, and each state behaviour is wired to this script.
         // With fewer than two animators, fsm stays unset.
         var animators = GetComponentsInChildren<Animator>();

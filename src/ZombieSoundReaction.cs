@@ -90,6 +90,15 @@ public class ZombieSoundReaction : MonoBehaviour {
         }
     }
 
+    // Subscribes again when re-enabled; the first subscription is in Start.
+    void OnEnable()
+    {
+        if (eventsRegistry != null)
+        {
+            eventsRegistry.SoundEvent += new EventHandlerCustom(eventsRegistry_SoundEvent);
+        }
+    }
+
 	// Update is called once per frame
 	void Update () {
 	

@@ -21,7 +21,7 @@ public class gateCloseWatcher : MonoBehaviour
 		// The player comes from the scene manager and is fetched again in Update while it is still
 		// null.
 		player = GameObject.Find ("SceneManager").gameObject.GetComponent<SceneManagerScript> ().player;
-		player_agent = player.gameObject.GetComponent<NavMeshAgent> ();
+		if (player != null) player_agent = player.gameObject.GetComponent<NavMeshAgent> ();
 	}
 
 	// Update is called once per frame

@@ -75,6 +75,6 @@ public class DiamondTests
         scene.CollectDiamond();
         Assert.Equal(10, scene.collectedDiamons);
         Assert.Equal("10", scene.txtDiamonds.text);
-        Assert.Equal(4, won);
+        Assert.Equal(3, won);
     }
 }

@@ -40,7 +40,11 @@ public class KeyTests
     public void J8_AGateClosesFiveSecondsAfterNobodyHoldsItThenStopsAPathingPlayer()
     {
         var scene = World.StartLevel(4);
-        var gate = World.Get<gate>("Gate");
+        // A gate whose watcher starts before the scene manager has its player.
+        var first = World.Get<gate>("Gate");
+        scene.player = null;
+        var gate = Object.Instantiate(first, first.transform.position, first.transform.rotation);
+        Object.Destroy(first.gameObject);
         var zombie = World.Get<ZombieScript>("Zombie01");
         zombie.transform.position = gate.transform.position;
         World.Run(0.1f);

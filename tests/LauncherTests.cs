@@ -16,6 +16,8 @@ public class LauncherTests
         player.transform.position = launcher.transform.position + new Vector3(8, 0, 12);
         World.Until(() => !player.isAlive, 6);
         Assert.Equal(0, player.Health);
+        player.RevivePLayer();
+        Assert.Equal(100, player.Health);
         Assert.True(spark.isPlaying);
         Assert.True(Vector3.Angle(launcher.transform.forward, new Vector3(8, 0, 12)) < 10);
 

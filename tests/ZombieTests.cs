@@ -27,6 +27,18 @@ public class ZombieTests
         World.Until(() => !scene.player.isAlive, 2);
         Assert.True(z.GetPlayerEnnemyDistance() <= 2.5f);
         World.Until(() => In(z, "Roaming"), 1);
+        scene.player.RevivePLayer();
+        World.Until(() => !scene.player.isAlive, 5);
+
+        // A zombie that starts before there is a player ticks on without him.
+        scene.player.gameObject.SetActive(false);
+        Object.Instantiate(z);
+        var log = new System.IO.StringWriter();
+        var stderr = System.Console.Error;
+        System.Console.SetError(log);
+        World.Run(World.Step);
+        System.Console.SetError(stderr);
+        Assert.DoesNotContain("UpdateTracking", log.ToString());
     }
 
     [Fact]
