@@ -68,7 +68,7 @@ public class Alarm : MonoBehaviour
 	/// <summary>
 	/// Empty hook for subclasses; the base class does nothing when the player is seen.
 	/// </summary>
-	public virtual void PlayerDetected (Vector3 poin)
+	public virtual void PlayerDetected (Vector3 point)
 	{
 	}
 }

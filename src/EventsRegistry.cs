@@ -41,7 +41,7 @@ public class EventsRegistry : MonoBehaviour {
 			timervar = 0;
 		}
 	}
-	public void RaiseEveny_DiamondCollectedEvent(object sender, CustomEventHandlerParam param)
+	public void RaiseEvent_DiamondCollectedEvent(object sender, CustomEventHandlerParam param)
 	{
 		if (DiamondCollectedEvent != null) {
 			DiamondCollectedEvent (sender, param);

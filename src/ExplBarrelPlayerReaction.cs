@@ -24,7 +24,7 @@ public class ExplBarrelPlayerReaction : MonoBehaviour
 
         float dist = Vector3.Distance(transform.position, barrel.transform.position);
         // Unlike mines, barrels need no line-of-sight check and also hit a ghost player.
-        if (dist < barrel.ExplosionRaidus && playerScript.isAlive)
+        if (dist < barrel.ExplosionRadius && playerScript.isAlive)
         {
             AddDamage(barrel.transform.position, explosionDamage);
         }

@@ -14,7 +14,7 @@ public class LandMine : MonoBehaviour
     Player player;
 
     [HideInInspector]
-    public float ExplosionRaidus { get { return 6.0f; } }
+    public float ExplosionRadius { get { return 6.0f; } }
     EventsRegistry eventsRegistry;
     // Use this for initialization
     void Start()
@@ -50,7 +50,7 @@ public class LandMine : MonoBehaviour
     {
         Debug.DrawRay(
             transform.position + new Vector3(0, 0.1f, 0),
-            transform.forward.normalized * -1 * ExplosionRaidus,
+            transform.forward.normalized * -1 * ExplosionRadius,
             Color.green);
     }
     private void OnTriggerEnter(Collider other)
@@ -76,7 +76,7 @@ public class LandMine : MonoBehaviour
 
     /// <summary>
     /// True only if a ray from 0.7 above the mine toward c's origin hits c first, within
-    /// ExplosionRaidus (6).
+    /// ExplosionRadius (6).
     /// </summary>
     public bool RaycastHitTest(Collider c, LayerMask mask) 
     {
@@ -92,7 +92,7 @@ public class LandMine : MonoBehaviour
             p1,
             vectorFromP1ToP2,
             out hit,
-            ExplosionRaidus, 
+            ExplosionRadius, 
             mask))
         {
             if (hit.collider == c)

@@ -28,7 +28,7 @@ public class LandMineBarrelReaction : MonoBehaviour
         if(!mineScript.exploded && mineScript.triggerd)
         {
             float dist = Vector3.Distance(transform.position, barrel.transform.position);
-            if (dist < barrel.ExplosionRaidus)
+            if (dist < barrel.ExplosionRadius)
             {
                 // The delay staggers the chain so the blasts follow one another instead of all
                 // landing in one frame.

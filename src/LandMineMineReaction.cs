@@ -31,7 +31,7 @@ public class LandMineMineReaction : MonoBehaviour
             float dist = Vector3.Distance(transform.position, mine2.transform.position);
             // The raycast against this mine's collider with raycastMask keeps mines hidden behind
             // blocking geometry from going off.
-            if (dist < mine2.ExplosionRaidus && mine2.RaycastHitTest(_collider, raycastMask))
+            if (dist < mine2.ExplosionRadius && mine2.RaycastHitTest(_collider, raycastMask))
             {
                 StartCoroutine(explodemetoo());//execute late
             }

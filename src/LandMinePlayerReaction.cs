@@ -22,14 +22,14 @@ public class LandMinePlayerReaction : MonoBehaviour
 
     private void eventsRegistry_MineExplodedEvent(object sender, CustomEventHandlerParam param)
     {
-        LandMine landmime = sender as LandMine;
+        LandMine landMine = sender as LandMine;
 
-        float dist = Vector3.Distance(transform.position, landmime.transform.position);
+        float dist = Vector3.Distance(transform.position, landMine.transform.position);
         // Checks run cheapest first; the raycast runs only when the player is alive, not a ghost
         // and in range.
-        if (playerScript.isAlive && !playerScript.isGhost && dist < landmime.ExplosionRaidus && landmime.RaycastHitTest(playerCollider, raycastMask))
+        if (playerScript.isAlive && !playerScript.isGhost && dist < landMine.ExplosionRadius && landMine.RaycastHitTest(playerCollider, raycastMask))
         {
-            AddDamage(landmime.transform.position, explosionDamage);
+            AddDamage(landMine.transform.position, explosionDamage);
         }
     }
 

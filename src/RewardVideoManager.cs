@@ -58,16 +58,16 @@ public class RewardVideoManager : MonoBehaviour
             yield return new WaitForSeconds(1);
             if (sc.GameStarted && rewardVideosLeft > 0)
             {
-                bool sucessrequest = false;
+                bool successRequest = false;
                 bool request_pending = true;
                 ads.RequestRewardBasedVideo
                     (
                         m => {
-                            sucessrequest = true;
+                            successRequest = true;
                             request_pending = false;
                         },
                         m => {
-                            sucessrequest = true;
+                            successRequest = true;
                             request_pending = false;
                         }
                     );
@@ -75,7 +75,7 @@ public class RewardVideoManager : MonoBehaviour
                 while (request_pending)
                     yield return null;
                 
-                if(sucessrequest)
+                if(successRequest)
                 {
                     rewardVideosLeft--;
                     yield return OnRewardVideoLoaded();

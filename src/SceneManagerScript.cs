@@ -93,7 +93,7 @@ public class SceneManagerScript : MonoBehaviour {
             collectedDiamons = collectedDiamons + 1;
             txtDiamonds.gameObject.GetComponent<Animator>().SetTrigger("anim");
 
-            eventsRegistry.RaiseEveny_DiamondCollectedEvent(this, new CustomEventHandlerParam(collectedDiamons));
+            eventsRegistry.RaiseEvent_DiamondCollectedEvent(this, new CustomEventHandlerParam(collectedDiamons));
 
             UpdatetxtDiamonds();
             // Checked inside the increment branch, so only the call that reaches the total wins.

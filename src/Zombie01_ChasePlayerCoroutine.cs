@@ -120,7 +120,7 @@ public class Zombie01_ChasePlayerCoroutine : Zombie_Chasing_Coroutine
 
 	public override bool MoveToAttack()
 	{
-		if(z_Script.GetPlayerEnnemyDistance() <= EnterAttackDistance 
+		if(z_Script.GetPlayerEnemyDistance() <= EnterAttackDistance 
             && p_script != null 
             && p_script.isAlive)
 		{

@@ -16,7 +16,7 @@ public class Zombie02_Attacking_Coroutine : Zombie_Attacking_Coroutine
 
     public float GunRange = 18f;
 
-    private int GunDamege = 100;
+    private int GunDamage = 100;
 
     // Use this for initialization
     void Start()
@@ -113,7 +113,7 @@ public class Zombie02_Attacking_Coroutine : Zombie_Attacking_Coroutine
             // The hit lands 0.2 s after the sound and the spark.
             yield return new WaitForSeconds(.2f);
 
-            player.AddDamage(GunDamege);
+            player.AddDamage(GunDamage);
 
 
             yield return new WaitForSeconds(1.0f);

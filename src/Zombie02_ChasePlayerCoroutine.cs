@@ -29,7 +29,7 @@ public class Zombie02_ChasePlayerCoroutine : Zombie01_ChasePlayerCoroutine
     {
         // A shooting line of sight is needed as well as distance, so being in range alone is not
         // enough.
-        if (z_Script.GetPlayerEnnemyDistance() <= EnterAttackDistance2 && z_Script.GetShootSightCheck() > 0)
+        if (z_Script.GetPlayerEnemyDistance() <= EnterAttackDistance2 && z_Script.GetShootSightCheck() > 0)
         {
             return true;
         }

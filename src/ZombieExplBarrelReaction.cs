@@ -35,7 +35,7 @@ public class ZombieExplBarrelReaction : MonoBehaviour
 
         // The radius test is strictly less than, and a zombie that is already dead takes no
         // further damage.
-        if (d < e.ExplosionRaidus && z_script.isAlive)
+        if (d < e.ExplosionRadius && z_script.isAlive)
         {
             AddDamage(e.transform.position,explosionDamage);
         }

@@ -23,7 +23,7 @@ public class ZombieLandMineReaction : MonoBehaviour {
         float distance = Vector3.Distance(transform.position, landMine.transform.position);
         // The zombie must be alive, within the mine radius (the edge counts) and reachable by the
         // mine's raycast through raycastMask.
-        if (z_script.isAlive && distance <= landMine.ExplosionRaidus && landMine.RaycastHitTest(z_Collider, raycastMask))
+        if (z_script.isAlive && distance <= landMine.ExplosionRadius && landMine.RaycastHitTest(z_Collider, raycastMask))
         {
             AddDamage(landMine.transform.position, ExplosionDamage);
         }

@@ -384,7 +384,7 @@ public class ZombieScript : MonoBehaviour, IZombieSightObjectParent {
     {
         int p = default(int);
         p = 0;
-        float distance = GetPlayerEnnemyDistance();
+        float distance = GetPlayerEnemyDistance();
         if (distance < soundDetectionDistance && player.isAlive && player.IsMakingSound() && !player.isGhost)
         {
             p = 1;
@@ -446,7 +446,7 @@ public class ZombieScript : MonoBehaviour, IZombieSightObjectParent {
         return null;
     }
 
-    public float GetPlayerEnnemyDistance()
+    public float GetPlayerEnemyDistance()
     {
         return Vector3.Distance(player.gameObject.transform.position, transform.position);
     }

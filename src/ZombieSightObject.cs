@@ -9,7 +9,7 @@ public class ZombieSightObject : MonoBehaviour {
     public LayerMask EnvironmentMask;
     RaycastHit hit = new RaycastHit();
     Mesh mesh;
-    ZombieScript z_sript;
+    ZombieScript z_script;
 
     public float SightAngle = 100;
     float stepAngleSize;
@@ -24,7 +24,7 @@ public class ZombieSightObject : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        z_sript = transform.parent.gameObject.GetComponent<ZombieScript>();
+        z_script = transform.parent.gameObject.GetComponent<ZombieScript>();
         mesh = GetComponent<MeshFilter>().mesh;
         // Fixed in Start: 100 / 30 gives about 3.33 degrees per ray. Later changes to SightAngle
         // do not update it.
@@ -38,7 +38,7 @@ public class ZombieSightObject : MonoBehaviour {
         triangles.Clear();
 
         // A dead zombie leaves the mesh cleared, so its cone disappears.
-        if (z_sript != null && !z_sript.isAlive) return;
+        if (z_script != null && !z_script.isAlive) return;
 
         viewPoints.Add(Vector3.zero);
 

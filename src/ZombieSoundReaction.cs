@@ -23,7 +23,7 @@ public class ZombieSoundReaction : MonoBehaviour {
         // lastid skips a sound this zombie has already reacted to.
         if (lastid != param.id)
         {
-            ZombieScript scr = GetNearistZombie(param.Vector3_param);
+            ZombieScript scr = GetNearestZombie(param.Vector3_param);
             if (scr != null) print(scr.gameObject.name);
             float distance = Vector3.Distance(transform.position, param.Vector3_param);
             // Only the nearest zombie, within the sound radius, reacts. handled is shared by all
@@ -37,7 +37,7 @@ public class ZombieSoundReaction : MonoBehaviour {
         }
     }
 
-    public ZombieScript GetNearistZombie(Vector3 position)
+    public ZombieScript GetNearestZombie(Vector3 position)
     {
         if (zombies == null) return null;
 

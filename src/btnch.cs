@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 public class btnch : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     private SceneManagerScript sc;
-    private float _timetoal;
+    private float _timetotal;
     private bool ispressed;    
 	// Use this for initialization
 	void Start () {
@@ -16,22 +16,22 @@ public class btnch : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 	
 	// Update is called once per frame
 	void Update () {
-        _timetoal += Time.deltaTime;
+        _timetotal += Time.deltaTime;
         if (ispressed)
         {            
             // Only a continuous hold counts, because release zeroes the timer every frame. A hold
             // that begins before the game starts wins on the first started frame.
-            if (_timetoal > 8.0f)
+            if (_timetotal > 8.0f)
             {
                 if (sc.GameStarted)
                 {
                     sc.onWin();
-                    _timetoal = 0;
+                    _timetotal = 0;
                 }
             }
         }
         else {
-            _timetoal = 0;
+            _timetotal = 0;
         }
 	}
 

@@ -22,7 +22,7 @@ public class exBarrelMineReaction : MonoBehaviour {
 		LandMine mine = sender as LandMine;
 		// Already exploded barrels ignore further mines.
 		if (exbarrelScript.exploded == false)
-			if (Vector3.Distance (this.transform.position, mine.transform.position) < mine.ExplosionRaidus) {
+			if (Vector3.Distance (this.transform.position, mine.transform.position) < mine.ExplosionRadius) {
 				if (mine.RaycastHitTest (barrelCollider,raycastMask)) {
 					// The 0.2 second delay staggers chained blasts.
 					this.StartCoroutine (explodemetoo ());

@@ -9,7 +9,7 @@ public class explBarrel : MonoBehaviour
 	ParticleSystem p;
 	EventsRegistry eventsRegistry;
 	[HideInInspector]
-	public float ExplosionRaidus
+	public float ExplosionRadius
 	{
 		get
 		{
@@ -54,6 +54,6 @@ public class explBarrel : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		Debug.DrawRay (this.transform.position + new Vector3 (0, 0.1f, 0), transform.forward.normalized * -1 * ExplosionRaidus,Color.green);
+		Debug.DrawRay (this.transform.position + new Vector3 (0, 0.1f, 0), transform.forward.normalized * -1 * ExplosionRadius,Color.green);
 	}
 }

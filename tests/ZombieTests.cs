@@ -25,7 +25,7 @@ public class ZombieTests
         World.Until(() => In(z, "AttackPlayer"), 5);
         Assert.True(scene.player.Freeze);
         World.Until(() => !scene.player.isAlive, 2);
-        Assert.True(z.GetPlayerEnnemyDistance() <= 2.5f);
+        Assert.True(z.GetPlayerEnemyDistance() <= 2.5f);
         World.Until(() => In(z, "Roaming"), 1);
         scene.player.RevivePLayer();
         World.Until(() => !scene.player.isAlive, 5);
@@ -119,7 +119,7 @@ public class ZombieTests
         scene.player.transform.position = new Vector3(33, 0, 27);
         World.Until(() => In(z2, "AttackPlayer"), 0.5f);
         World.Until(() => !scene.player.isAlive, 1);
-        Assert.True(z2.GetPlayerEnnemyDistance() > 10);
+        Assert.True(z2.GetPlayerEnemyDistance() > 10);
         Assert.True(z2.rightHandBone.GetComponentInChildren<ParticleSystem>().isPlaying);
     }
 
