@@ -26,8 +26,8 @@ public class AlarmListeners : MonoBehaviour
 		}
 
 
-		ZombieScript sss =null;
-		float ddd=Mathf.Infinity;
+		ZombieScript nearest =null;
+		float nearestDistance=Mathf.Infinity;
 
 		for (int i = 0; i < Listeners.Count; i++) {
 			ZombieSoundReaction zr = Listeners [i];
@@ -36,14 +36,14 @@ public class AlarmListeners : MonoBehaviour
 
 			if (s.isAlive && !s.isFrozen) {
 				float dis = Vector3.Distance (s.transform.position, position);
-				if (dis < ddd) {
-					ddd = dis;
-					sss = s;
+				if (dis < nearestDistance) {
+					nearestDistance = dis;
+					nearest = s;
 				}
 			}
 		}
-		if (sss != null) {
-			sss.GetComponent<ZombieSoundReaction>().react(position);
+		if (nearest != null) {
+			nearest.GetComponent<ZombieSoundReaction>().react(position);
 			return true;
 		}
 

@@ -26,8 +26,8 @@ public class FlameSprayer : MonoBehaviour {
 	}
 
 	private void FreezeGasSprayer_Tick(object sender, CustomEventHandlerParam param) {
-		int @int = param.Int_param;
-		if ((@int == 0 && this.play_time_0) || (@int == 1 && this.play_time_1) || (@int == 2 && this.play_time_2) || (@int == 3 && this.play_time_3)) {
+		int tick = param.Int_param;
+		if ((tick == 0 && this.play_time_0) || (tick == 1 && this.play_time_1) || (tick == 2 && this.play_time_2) || (tick == 3 && this.play_time_3)) {
 			if (!this.IsSpraying) {
 				this.Spray(true);
 			}
@@ -79,14 +79,13 @@ public class FlameSprayer : MonoBehaviour {
 
 	private void OnTriggerStay(Collider other) {
 		if (other.gameObject.name == "player") {
-			float num = 0.5f;
+			float frontTime = 0.5f;
 			if (base.transform.childCount > 0) {
-				float num2 = Vector3.Distance(base.transform.GetChild(0).position, this.player.transform.position);
 				// The flame front reaches ten units per second, so at 5 units away damage starts
 				// 0.5 s after ignition.
-				num = num2 / 10f;
+				frontTime = Vector3.Distance(base.transform.GetChild(0).position, this.player.transform.position) / 10f;
 			}
-			if (this.player != null && this.player.isAlive && !this.player.isGhost && this.isSpraying && this.timevar > num) {
+			if (this.player != null && this.player.isAlive && !this.player.isGhost && this.isSpraying && this.timevar > frontTime) {
 				// 1000 per second scaled by frame time, which is effectively lethal within a
 				// fraction of a second.
 				this.player.AddDamage(1000f * Time.deltaTime);

@@ -26,8 +26,8 @@ public class FreezeGasSprayer : MonoBehaviour {
 	}
 
 	private void FreezeGasSprayer_Tick(object sender, CustomEventHandlerParam param) {
-		int @int = param.Int_param;
-		if ((@int == 0 && this.play_time_0) || (@int == 1 && this.play_time_1) || (@int == 2 && this.play_time_2) || (@int == 3 && this.play_time_3)) {
+		int tick = param.Int_param;
+		if ((tick == 0 && this.play_time_0) || (tick == 1 && this.play_time_1) || (tick == 2 && this.play_time_2) || (tick == 3 && this.play_time_3)) {
 			if (!this.IsSpraying) {
 				this.Spray(true);
 			}
@@ -82,25 +82,24 @@ public class FreezeGasSprayer : MonoBehaviour {
 
 	private void OnTriggerStay(Collider other) {
 		if (other.gameObject.name == "player") {
-			float num = 0.5f;
+			float frontTime = 0.5f;
 			if (base.transform.childCount > 0) {
-				float num2 = Vector3.Distance(base.transform.GetChild(0).position, this.player.transform.position);
 				// The gas travels five units per second; at 10 units the player freezes 2 s after
 				// it turns on and thaws 2 s after it turns off.
-				num = num2 / 5f;
+				frontTime = Vector3.Distance(base.transform.GetChild(0).position, this.player.transform.position) / 5f;
 			}
 			if (this.player != null && this.player.isAlive && !this.player.isGhost) {
 				// Freezes while the running front has passed the player, or while the trailing gas
 				// is still on them after shutoff.
-				if ((this.isSpraying && this.timevar > num) || (!this.isSpraying && this.timevar < num)) {
+				if ((this.isSpraying && this.timevar > frontTime) || (!this.isSpraying && this.timevar < frontTime)) {
 					if (!this.player.inFreezeMode()) {
 						this.player.FreezeMode(true);
 					}
 				}
 			}
-			// The opposite window thaws the player; timevar equal to num matches neither branch
+			// The opposite window thaws the player; timevar equal to frontTime matches neither branch
 			// and keeps the current state.
-			if (this.player != null && ((this.isSpraying && this.timevar < num) || (!this.isSpraying && this.timevar > num)) && this.player.inFreezeMode()) {
+			if (this.player != null && ((this.isSpraying && this.timevar < frontTime) || (!this.isSpraying && this.timevar > frontTime)) && this.player.inFreezeMode()) {
 				this.player.FreezeMode(false);
 			}
 		}

@@ -22,8 +22,8 @@ public class LaserBeam : MonoBehaviour {
 	}
 
 	private void eventsRegistry_Tick(object sender, CustomEventHandlerParam param) {
-		int @int = param.Int_param;
-		if ((@int == 0 && this.play_time_0) || (@int == 1 && this.play_time_1) || (@int == 2 && this.play_time_2) || (@int == 3 && this.play_time_3)) {
+		int tick = param.Int_param;
+		if ((tick == 0 && this.play_time_0) || (tick == 1 && this.play_time_1) || (tick == 2 && this.play_time_2) || (tick == 3 && this.play_time_3)) {
 			if (this.on == false) {
 				this.on = true;
 			}
@@ -66,9 +66,9 @@ public class LaserBeam : MonoBehaviour {
 		// The lock limits alarms to one every 3 seconds, while the sound may still restart each
 		// frame.
 		if (!this.sendeventTimeLock) {
-			AlarmListeners component = base.GetComponent<AlarmListeners>();
+			AlarmListeners alarmListeners = base.GetComponent<AlarmListeners>();
 			// If no zombie listener takes the alarm, a 40-unit sound wave is raised instead.
-			if (!component.OnDetected(point)) {
+			if (!alarmListeners.OnDetected(point)) {
 				this.eventsRegistry.RaiseEvent_SoundEvent(this, new CustomEventHandlerParam(point) {
 					float_param = this.SoundWaveDistance
 				});

@@ -14,8 +14,8 @@ public class SkinnedMeshRendererDisabled : MonoBehaviour {
 		// GetComponentsInChildren also returns this object's own renderer, so it is disabled
 		// twice.
 		MeshRenderer[] rs=this.GetComponentsInChildren<MeshRenderer> ();
-		foreach (MeshRenderer rrr in rs) {
-			rrr.enabled=false;
+		foreach (MeshRenderer childRenderer in rs) {
+			childRenderer.enabled=false;
 		}
 	}
 	

@@ -61,8 +61,8 @@ public class gate : MonoBehaviour {
 	private void open(Collider other) {
 		// Zombies open the gate without a key.
 		if (!this.isOpen && other.gameObject.tag == "Zombie") {
-			ZombieScript component = other.gameObject.GetComponent<ZombieScript>();
-			if (component.isAlive && !component.isFrozen) {
+			ZombieScript zombie = other.gameObject.GetComponent<ZombieScript>();
+			if (zombie.isAlive && !zombie.isFrozen) {
 				this.SetConfirmation(false);
 				this.timevar = 0f;
 				this.playerOpener = false;
