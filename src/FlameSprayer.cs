@@ -21,11 +21,11 @@ public class FlameSprayer : MonoBehaviour {
 		this.p = base.GetComponentInChildren<ParticleSystem>();
 		this.eventsRegistry = GameObject.Find("SceneManager").GetComponent<EventsRegistry>();
 		if (this.eventsRegistry != null) {
-			this.eventsRegistry.Tick += new EventHandlerCustom(this.FreezeGasSprayer_Tick);
+			this.eventsRegistry.Tick += new EventHandlerCustom(this.FlameSprayer_Tick);
 		}
 	}
 
-	private void FreezeGasSprayer_Tick(object sender, CustomEventHandlerParam param) {
+	private void FlameSprayer_Tick(object sender, CustomEventHandlerParam param) {
 		int tick = param.Int_param;
 		if ((tick == 0 && this.play_time_0) || (tick == 1 && this.play_time_1) || (tick == 2 && this.play_time_2) || (tick == 3 && this.play_time_3)) {
 			if (!this.IsSpraying) {
@@ -66,7 +66,7 @@ public class FlameSprayer : MonoBehaviour {
 
 	private void OnDisable() {
 		if (this.eventsRegistry != null) {
-			this.eventsRegistry.Tick -= new EventHandlerCustom(this.FreezeGasSprayer_Tick);
+			this.eventsRegistry.Tick -= new EventHandlerCustom(this.FlameSprayer_Tick);
 		}
 	}
 

@@ -489,29 +489,29 @@ public class Player : MonoBehaviour
         }
     }
 
-    bool isThrowingCrazyGasTime_lock = false;
+    bool isThrowingFreezeGasTime_lock = false;
     internal bool ThrowFreezeGas()
     {
         if (isAlive && !Freeze)
         {
-            if (!isThrowingCrazyGasTime_lock)
+            if (!isThrowingFreezeGasTime_lock)
             {
 
                 // The gas is taken before the marker check, so unlike the noise maker it can be
                 // thrown with no marker and lands at the player's feet.
                 if (related.freezeGasPrefab != null &&
-                    related.player_rightHandBone != null && related.GetCrasyGas())
+                    related.player_rightHandBone != null && related.GetFreezeGas())
                 {
                     if (SceneManager.MarkerPosition.HasValue)
                     {
                         transform.LookAt(SceneManager.Marker.transform);
                     }
 
-                    isThrowingCrazyGasTime_lock = true;
+                    isThrowingFreezeGasTime_lock = true;
 
                     animator.SetTrigger("Throw");
 
-                    Invoke("Reset_isThrowingCrasyGasTime_lock", 0.3f);
+                    Invoke("Reset_isThrowingFreezeGasTime_lock", 0.3f);
                     return true;
                     
 
@@ -521,14 +521,14 @@ public class Player : MonoBehaviour
         }
         return false;
     }
-    void Reset_isThrowingCrasyGasTime_lock()
+    void Reset_isThrowingFreezeGasTime_lock()
     {
         GameObject FreezeGas = GameObject.Instantiate(related.freezeGasPrefab, related.player_rightHandBone.transform.position, Quaternion.identity);
         animator.ResetTrigger("Throw");
         FreezeGas.transform.parent = GameObject.Find("FreezeGases").transform;
         // With no marker, the target is the player's own position.
         FreezeGas.GetComponent<FreezeGas>().Throw(related.player_rightHandBone.transform.position, SceneManager.MarkerPosition.HasValue ? SceneManager.Marker.transform.position : transform.position);
-        isThrowingCrazyGasTime_lock = false;
+        isThrowingFreezeGasTime_lock = false;
     }
     
     /// <summary>

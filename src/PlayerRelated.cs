@@ -77,14 +77,14 @@ public class PlayerRelated : MonoBehaviour
                 txtButtonFreezeGas.gameObject.GetComponentInParent<ImgGafgetCount>().Play();
             }
             freezeGasCount = value;
-            UpdatetxtButtonCrazyGas();
+            UpdatetxtButtonFreezeGas();
         }
     }
 
 
 
 
-    void UpdatetxtButtonCrazyGas()
+    void UpdatetxtButtonFreezeGas()
     {
         if (txtButtonFreezeGas != null)
         {
@@ -152,7 +152,7 @@ public class PlayerRelated : MonoBehaviour
         UpdatetxtButtonMine();
         UpdatetxtButtonNoiseMaker();
         UpdatetxtButtonGhost();
-        UpdatetxtButtonCrazyGas();
+        UpdatetxtButtonFreezeGas();
         UpdatetxtButtonTeleports();
         UpdateKeysRedText();
 
@@ -216,7 +216,7 @@ public class PlayerRelated : MonoBehaviour
         }
         return false;
     }
-    public bool GetCrasyGas()
+    public bool GetFreezeGas()
     {
         if (FreezeGasCount > 0)
         {
