@@ -55,13 +55,11 @@ public class Alarm : MonoBehaviour
 		if (child0 != null) {
 			child0.on = (vector.x != 0f);
 		}
-		LaserBeam laserBeam = this.child1;
-		if (laserBeam != null) {
-			laserBeam.on = (vector.y != 0f);
+		if (child1 != null) {
+			child1.on = (vector.y != 0f);
 		}
-		laserBeam = this.child2;
-		if (laserBeam != null) {
-			laserBeam.on = (vector.z != 0f);
+		if (child2 != null) {
+			child2.on = (vector.z != 0f);
 		}
 	}
 

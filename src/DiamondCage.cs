@@ -6,9 +6,6 @@ using UnityEngine.AI;
 /// A key-locked cage that frees its diamond after an open animation.
 /// </summary>
 public class DiamondCage : MonoBehaviour {
-	public DiamondCage() {
-	}
-
 	private void Start() {
 		if (this.diamond != null) {
 			// The diamond cannot be collected until the cage has finished opening.

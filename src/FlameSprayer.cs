@@ -4,9 +4,6 @@ using UnityEngine;
 /// A timed flame jet that kills a player standing in it once the flame has reached them.
 /// </summary>
 public class FlameSprayer : MonoBehaviour {
-	public FlameSprayer() {
-	}
-
 	public bool IsSpraying {
 		get {
 			return this.isSpraying;

@@ -6,9 +6,6 @@ using UnityEngine;
 /// disappears.
 /// </summary>
 public class FreezeGas : MonoBehaviour {
-	public FreezeGas() {
-	}
-
 	private void Awake() {
 		this.rb = base.GetComponent<Rigidbody>();
 		this.eventsRegistry = GameObject.Find("SceneManager").GetComponent<EventsRegistry>();

@@ -5,9 +5,6 @@ using UnityEngine;
 /// clears.
 /// </summary>
 public class FreezeGasSprayer : MonoBehaviour {
-	public FreezeGasSprayer() {
-	}
-
 	public bool IsSpraying {
 		get {
 			return this.isSpraying;

@@ -5,9 +5,6 @@ using UnityEngine;
 /// A raycast tripwire that is lit only while both on and Active are true.
 /// </summary>
 public class LaserBeam : MonoBehaviour {
-	public LaserBeam() {
-	}
-
 	private void Start() {
 		this._meshRenderer = base.GetComponent<MeshRenderer>();
 		this.line_renderer = base.GetComponent<LineRenderer>();

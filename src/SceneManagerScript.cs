@@ -482,7 +482,7 @@ public class SceneManagerScript : MonoBehaviour {
 
         if (FireWorkPrefab != null)
         {
-            GameObject firework = Instantiate(FireWorkPrefab, player.transform.position + new Vector3(0, 3, 0), Quaternion.identity) as GameObject;
+            Instantiate(FireWorkPrefab, player.transform.position + new Vector3(0, 3, 0), Quaternion.identity);
         }
         yield return null;
         

@@ -89,8 +89,7 @@ public class Zombie01_Attacking_Coroutine : Zombie_Attacking_Coroutine
     Vector3 getAttackPosition(Transform victim)
     {
         // Point 2 units from the victim in the direction of this zombie.
-        Vector3 attack_pos = (victim.position + 2 * (transform.position - victim.position).normalized);
-        return attack_pos;
+        return victim.position + 2 * (transform.position - victim.position).normalized;
     }
 
     public override bool MoveToRoaming()

@@ -123,16 +123,14 @@ public class Zombie02_Attacking_Coroutine : Zombie_Attacking_Coroutine
 
     public override bool MoveToRoaming()
     {
-        bool check = !player.isAlive;
-        return check;
+        return !player.isAlive;
     }
 
     public override bool MoveToInvestigate()
     {
         // Leaves only once tracking has ended and the player is either out of sight or out of gun
         // range.
-        bool condition = !z_Script.stillTrackingPosition() && (z_Script.GetSightCheck() == 0 || Vector3.Distance(player.transform.position, this.transform.position) > GunRange);
-        return condition;
+        return !z_Script.stillTrackingPosition() && (z_Script.GetSightCheck() == 0 || Vector3.Distance(player.transform.position, this.transform.position) > GunRange);
     }
 
 }

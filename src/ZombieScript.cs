@@ -359,8 +359,7 @@ public class ZombieScript : MonoBehaviour, IZombieSightObjectParent {
     /// </summary>
     void CheckForPlayer_Sight()
     {
-        int p = new int();
-        p = 0;
+        int p = 0;
 
         var sights = GetComponentsInChildren<ZombieSightObject>();
         foreach (var sight in sights)
@@ -382,8 +381,7 @@ public class ZombieScript : MonoBehaviour, IZombieSightObjectParent {
     /// </summary>
     void CheckForPlayer_Sound()
     {
-        int p = default(int);
-        p = 0;
+        int p = 0;
         float distance = GetPlayerEnemyDistance();
         if (distance < soundDetectionDistance && player.isAlive && player.IsMakingSound() && !player.isGhost)
         {
@@ -394,8 +392,7 @@ public class ZombieScript : MonoBehaviour, IZombieSightObjectParent {
 
     void CheckForPlayer_ShootSight()
     {
-        int p = new int();
-        p = 0;
+        int p = 0;
 
         var sights = GetComponentsInChildren<ZombieSightObject>();
         foreach (var sight in sights)

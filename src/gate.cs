@@ -6,9 +6,6 @@ using UnityEngine.AI;
 /// idle seconds.
 /// </summary>
 public class gate : MonoBehaviour {
-	public gate() {
-	}
-
 	private void Start() {
 		this.gatedoor1 = base.gameObject.transform.Find("gatedoor1").gameObject;
 		this.gatedoor2 = base.gameObject.transform.Find("gatedoor2").gameObject;
