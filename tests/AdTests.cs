@@ -6,7 +6,7 @@ using Xunit;
 public class AdTests
 {
     [Fact]
-    public void J20_PlayEarnsARewardedVideoOfferThatGivesItsGadget()
+    public void PlayEarnsARewardedVideoOfferThatGivesItsGadget()
     {
         var scene = World.StartLevel(4);
         var rewards = scene.GetComponent<RewardVideoManager>();

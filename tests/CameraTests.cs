@@ -7,7 +7,7 @@ public class CameraTests
     static readonly PointerEventData Press = new PointerEventData();
 
     [Fact]
-    public void J6_CameraZoomsPansRotatesAndFocusesOnThePlayer()
+    public void CameraZoomsPansRotatesAndFocusesOnThePlayer()
     {
         var scene = World.StartLevel(4);
         Transform cam = Camera.main.transform;
@@ -46,7 +46,7 @@ public class CameraTests
     }
 
     [Fact]
-    public void J6_JoystickDragPansTheCameraUntilReleased()
+    public void JoystickDragPansTheCameraUntilReleased()
     {
         World.StartLevel(4);
         var joy = World.Get<joystickScript>("Joystick");
@@ -69,7 +69,7 @@ public class CameraTests
     }
 
     [Fact]
-    public void J6_TouchPinchTwistAndDragMoveTheCameraOnlyDuringPlay()
+    public void TouchPinchTwistAndDragMoveTheCameraOnlyDuringPlay()
     {
         Touch[] pinch = { T(500, -20, 0), T(780, 20, 0) }, twist = { T(500, 0, 10), T(780, 0, -5) }, drag = { T(640, 20, 0) };
         World.Load(3);

@@ -6,7 +6,7 @@ public class DiamondTests
 {
     // As walking there would.
     [Fact]
-    public void J7_TheTenthDiamondWinsTheLevel()
+    public void TheTenthDiamondWinsTheLevel()
     {
         var scene = World.StartLevel(3);
         var registry = World.Get<EventsRegistry>("SceneManager");
@@ -50,7 +50,7 @@ public class DiamondTests
     }
 
     [Fact]
-    public void J7_WinComesFromTheTenthDiamondOnwardsFromBtnChHeldEightSecondsAndFromUIWin()
+    public void WinComesFromTheTenthDiamondOnwardsFromBtnChHeldEightSecondsAndFromUIWin()
     {
         var scene = World.StartLevel(4);
         int won = 0;

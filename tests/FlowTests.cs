@@ -19,7 +19,7 @@ public class FlowTests
     }
 
     [Fact]
-    public void J4_IntroShowsTheTitleTypesTheTipAndATapStartsTheGame()
+    public void IntroShowsTheTitleTypesTheTipAndATapStartsTheGame()
     {
         World.Load(3);
         var scene = World.Get<SceneManagerScript>("SceneManager");
@@ -69,7 +69,7 @@ public class FlowTests
     }
 
     [Fact]
-    public void J19_DeathShowsTheLoseScreenAndTheButtonsChangeScene()
+    public void DeathShowsTheLoseScreenAndTheButtonsChangeScene()
     {
         var scene = World.StartLevel(4);
         var ui = World.Get<UI>("UI");

@@ -4,7 +4,7 @@ using Xunit;
 public class GhostTests
 {
     [Fact]
-    public void J13_GhostButtonMakesThePlayerAGhostForGhostTime()
+    public void GhostButtonMakesThePlayerAGhostForGhostTime()
     {
         var scene = World.StartLevel(4);
         Player player = scene.player;
@@ -27,7 +27,7 @@ public class GhostTests
     }
 
     [Fact]
-    public void J13_AGhostPressWithNoChargeLeftChangesNothing()
+    public void AGhostPressWithNoChargeLeftChangesNothing()
     {
         var scene = World.StartLevel(4);
         var related = scene.player.GetComponent<PlayerRelated>();

@@ -4,7 +4,7 @@ using Xunit;
 public class KeyTests
 {
     [Fact]
-    public void J8_KeysOpenTheCageAndTheGateAndAGhostTakesTheZombiesKey()
+    public void KeysOpenTheCageAndTheGateAndAGhostTakesTheZombiesKey()
     {
         var scene = World.StartLevel(4);
         var related = scene.player.GetComponent<PlayerRelated>();
@@ -37,7 +37,7 @@ public class KeyTests
     }
 
     [Fact]
-    public void J8_AGateClosesFiveSecondsAfterNobodyHoldsItThenStopsAPathingPlayer()
+    public void AGateClosesFiveSecondsAfterNobodyHoldsItThenStopsAPathingPlayer()
     {
         var scene = World.StartLevel(4);
         // A gate whose watcher starts before the scene manager has its player.

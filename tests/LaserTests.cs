@@ -4,7 +4,7 @@ using Xunit;
 public class LaserTests
 {
     [Fact]
-    public void J16_LitLaserSendsTheNearestListeningZombie()
+    public void LitLaserSendsTheNearestListeningZombie()
     {
         var scene = World.StartLevel(4);
         var laser = World.Get<LaserBeam>("Laser");
@@ -27,7 +27,7 @@ public class LaserTests
     }
 
     [Fact]
-    public void J16_AlarmsComeOncePer3sAsASoundWithNoListenerAndNeverForAGhost()
+    public void AlarmsComeOncePer3sAsASoundWithNoListenerAndNeverForAGhost()
     {
         var scene = World.StartLevel(4);
         var laser = World.Get<LaserBeam>("Laser");

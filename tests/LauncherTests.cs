@@ -4,7 +4,7 @@ using Xunit;
 public class LauncherTests
 {
     [Fact]
-    public void J18_LauncherSweepsSightsTurnsAndShootsUntilAWin()
+    public void LauncherSweepsSightsTurnsAndShootsUntilAWin()
     {
         var scene = World.StartLevel(4);
         var launcher = World.Get<Launcher>("Launcher");

@@ -14,7 +14,7 @@ public class LevelListTests
     }
 
     [Fact]
-    public void J3_LevelButtonsUnlockUpToTheTopLevelAndLoadTheirLevel()
+    public void LevelButtonsUnlockUpToTheTopLevelAndLoadTheirLevel()
     {
         PlayerPrefs.DeleteAll();
         PlayerPrefs.SetInt("TopLevelPlayed", 4);

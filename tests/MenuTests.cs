@@ -6,7 +6,7 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void J1_MenuStartsOnTheMainCanvasAndSwitchesToTheLevels()
+    public void MenuStartsOnTheMainCanvasAndSwitchesToTheLevels()
     {
         TextWriter stdout = Console.Out;
         var output = new StringWriter();
@@ -36,7 +36,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_ShareSavesTheScreenAsAPngAtTheEndOfTheFrame()
+    public void ShareSavesTheScreenAsAPngAtTheEndOfTheFrame()
     {
         World.Load(0);
         string path = Application.persistentDataPath + "/GameOverScreenShot/DiedScreenShot.png";

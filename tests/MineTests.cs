@@ -16,7 +16,7 @@ public class MineTests
     }
 
     [Fact]
-    public void J10_ButtonMineLaysAMineThatBlastsAndChains()
+    public void ButtonMineLaysAMineThatBlastsAndChains()
     {
         var scene = World.StartLevel(4);
         var related = PickUp(scene, "CollectibleMine");

@@ -5,7 +5,7 @@ using Xunit;
 public class PickupTests
 {
     [Fact]
-    public void J9_EachGadgetPickupAddsOneChargeShownAndPlayedInItsHudCount()
+    public void EachGadgetPickupAddsOneChargeShownAndPlayedInItsHudCount()
     {
         var scene = World.StartLevel(4);
         var related = scene.player.GetComponent<PlayerRelated>();

@@ -5,7 +5,7 @@ using Xunit;
 public class SceneryTests
 {
     [Fact]
-    public void J21_SceneryAndEffectsDoWhatTheirCodeSays()
+    public void SceneryAndEffectsDoWhatTheirCodeSays()
     {
         World.Load(4);
         var scene = World.Get<SceneManagerScript>("SceneManager");

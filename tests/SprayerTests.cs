@@ -4,7 +4,7 @@ using Xunit;
 public class SprayerTests
 {
     [Fact]
-    public void J17_GasFreezesWhileItsFrontCoversThePlayerThenTheFlameKills()
+    public void GasFreezesWhileItsFrontCoversThePlayerThenTheFlameKills()
     {
         var scene = World.StartLevel(4);
         var gas = World.Get<FreezeGasSprayer>("FreezeGasSprayer");

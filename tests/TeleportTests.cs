@@ -4,7 +4,7 @@ using Xunit;
 public class TeleportTests
 {
     [Fact]
-    public void J14_ATeleporterPairMovesThePlayerAcrossUntilTeleportTime()
+    public void ATeleporterPairMovesThePlayerAcrossUntilTeleportTime()
     {
         var scene = World.StartLevel(4);
         Player player = scene.player;

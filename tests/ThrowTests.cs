@@ -14,7 +14,7 @@ public class ThrowTests
     }
 
     [Fact]
-    public void J11_NoiseMakerLandsAtTheMarkerAndSendsTheNearestZombie()
+    public void NoiseMakerLandsAtTheMarkerAndSendsTheNearestZombie()
     {
         var scene = World.StartLevel(4);
         var related = MineTests.PickUp(scene, "CollectibleNoiseMaker");
@@ -46,7 +46,7 @@ public class ThrowTests
     }
 
     [Fact]
-    public void J12_FreezeGasFreezesZombiesInRangeForFreezeTime()
+    public void FreezeGasFreezesZombiesInRangeForFreezeTime()
     {
         var scene = World.StartLevel(4);
         var related = MineTests.PickUp(scene, "CollectibleFreezeGas");

@@ -6,7 +6,7 @@ using Xunit;
 public class WalkTests
 {
     [Fact]
-    public void J5_TapOnTheGroundThenWalkTakesThePlayerThere()
+    public void TapOnTheGroundThenWalkTakesThePlayerThere()
     {
         Scenes.Register();
         PlayerPrefs.DeleteAll();

@@ -10,7 +10,7 @@ public class ZombieTests
     }
 
     [Fact]
-    public void J15_ZombieRoamsThenSeesChasesAndKillsThePlayer()
+    public void ZombieRoamsThenSeesChasesAndKillsThePlayer()
     {
         var scene = World.StartLevel(3);
         var z = World.Get<ZombieScript>("Zombie01");
@@ -42,7 +42,7 @@ public class ZombieTests
     }
 
     [Fact]
-    public void J15_SightConeHasATriangleForEveryPairOfRayEnds()
+    public void SightConeHasATriangleForEveryPairOfRayEnds()
     {
         World.Load(4);
         Mesh mesh = World.Get<ZombieScript>("Zombie01").GetComponentInChildren<MeshFilter>().mesh;
@@ -59,7 +59,7 @@ public class ZombieTests
     }
 
     [Fact]
-    public void J15_HearsAWalkingPlayerOnlyWithinSixUnits()
+    public void HearsAWalkingPlayerOnlyWithinSixUnits()
     {
         var scene = World.StartLevel(3);
         var z = World.Get<ZombieScript>("Zombie01");
@@ -79,7 +79,7 @@ public class ZombieTests
     }
 
     [Fact]
-    public void J15_LosesAGhostInvestigatesWhereItLastSawHimThenRoams()
+    public void LosesAGhostInvestigatesWhereItLastSawHimThenRoams()
     {
         var scene = World.StartLevel(3);
         var z = World.Get<ZombieScript>("Zombie01");
@@ -97,7 +97,7 @@ public class ZombieTests
     }
 
     [Fact]
-    public void J15_ZombieThatSeesAnotherChasingJoins()
+    public void ZombieThatSeesAnotherChasingJoins()
     {
         var scene = World.StartLevel(4);
         var z1 = World.Get<ZombieScript>("Zombie01");
@@ -111,7 +111,7 @@ public class ZombieTests
     }
 
     [Fact]
-    public void J15_Zombie02ShootsThePlayerFromAfar()
+    public void Zombie02ShootsThePlayerFromAfar()
     {
         var scene = World.StartLevel(4);
         var z2 = World.Get<ZombieScript>("Zombie02");
@@ -124,7 +124,7 @@ public class ZombieTests
     }
 
     [Fact]
-    public void J15_ZombiesMusicStopsWhenAllAreDead()
+    public void ZombiesMusicStopsWhenAllAreDead()
     {
         World.StartLevel(4);
         var music = World.Get<AudioSource>("zombies");
@@ -138,7 +138,7 @@ public class ZombieTests
     }
 
     [Fact]
-    public void J15_RoamingPointsWithinReachNearestFirst()
+    public void RoamingPointsWithinReachNearestFirst()
     {
         World.Load(4);
         var points = World.Get<RoamingPointsParent>("RoamingPoints").GetNearbyRoamingPoints(new Vector3(34, 0, 39), 10, 5);
